@@ -91,6 +91,38 @@ namespace DRAVEVIO.PCM.ObjectTypes.FI
         DRAVEVIO.PCM.PCMInterfaces.Connectivity.MemoryHandling.IPCMCDSMemoryHandling
 
  	{
+        private DRAVEVIO.PCM.PCMInterfaces.IPCMKernel kernel;
+        private ResourceManager resourceManager;
+        // The plug-in's version, written to each device's ConPackRevision at project open.
+        private string connpackVersion;
+        // The temporary folders that the SCL dispatcher of the current session creates.
+        private List<string> l_SclDispTempFolders;
+        // The AD type data built for each device, by the NSO's GuidValue.
+        private Dictionary<string, System.Xml.XmlDocument> ad_type_data_documents;
+
+        /// <summary>
+        /// Created by the host, which hands in its kernel.
+        /// </summary>
+        public TigerObject(DRAVEVIO.PCM.PCMInterfaces.IPCMKernel kernel)
+        {
+            this.kernel = kernel;
+            resourceManager = new ResourceManager(typeof(TigerObject));
+            connpackVersion = typeof(TigerObject).Assembly.GetName().Version.ToString();
+        }
+
+        /// <summary>
+        /// The name of this object type.
+        /// </summary>
+        public string Name
+        {
+            get { return GetType().Name; }
+        }
+
+        public void Dispose()
+        {
+            DeleteSCLDispatcherTempFiles();
+        }
+
         /// <summary>
 		/// Creation of a transactionDispatcher to handle the tool connection to the device within an Online Configuration session.
 		/// </summary>
@@ -119,6 +151,18 @@ namespace DRAVEVIO.PCM.ObjectTypes.FI
 			// TransactionDispatcher.Close() does not have to reset its state.
 			return new DRAVEVIO.PCM.ObjectTypes.FI.Tiger.CRW.TransactionDispatcher();
 		}
+
+        // Deletes the temporary folders, with their content, that the SCL dispatcher left.
+        private void DeleteSCLDispatcherTempFiles()
+        {
+            if (l_SclDispTempFolders == null)
+                return;
+            foreach (string folder in l_SclDispTempFolders)
+            {
+                if (Directory.Exists(folder))
+                    Directory.Delete(folder, true);
+            }
+        }
 
         /// <summary>
         /// Creation of a dispatcher to handle the update tool connection to the device within an Update session.
@@ -290,6 +334,15 @@ namespace DRAVEVIO.PCM.ObjectTypes.FI
                             nso.Dso.SetPropertyValue("ConPackRevision", this.connpackVersion);
                     }
                 }
+            }
+        }
+
+        // After the CDS resync of a device, its AD type data is built again.
+        private void cds_CDSResyncControlsEvent(DRAVEVIO.PCM.PCMInterfaces.IPCMNavigatorStructureObject nso)
+        {
+            if (ad_type_data_documents != null && ad_type_data_documents.ContainsKey(nso.GuidValue))
+            {
+                ad_type_data_documents[nso.GuidValue] = null;
             }
         }
 

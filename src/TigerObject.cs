@@ -70,6 +70,8 @@ using ParameterQualifier = System.String;
 using DRAVEVIO.PCM.PCMInterfaces.ConnectivityDataServer;
 using DRAVEVIO.PCM.Utility.Logging;
 using DRAVEVIO.PCM.ObjectTypes.FI.Tiger.ConPackUtilities.PhoenixLicenseServer;
+using DRAVEVIO.PCM.PCMInterfaces.Tools;
+using DRAVEVIO.PCM.PCMInterfaces.Connectivity;
 namespace DRAVEVIO.PCM.ObjectTypes.FI
 {
     /// <summary>
@@ -117,7 +119,7 @@ namespace DRAVEVIO.PCM.ObjectTypes.FI
         // groups and fault records, saves it as "<template name>_LD.xml" under the project's data
         // folder and returns that path. A communication failure after the session opens shows a
         // message box and returns null, so callers must handle a null path.
-        private string CreateLDToolFile(string fileLocation, IPCMNavigatorStructureObject iednso)
+        public string CreateLDToolFile(string fileLocation, IPCMNavigatorStructureObject iednso)
         {
             List<IEditedParameter> iEditedParameters = new List<IEditedParameter>();
             XmlDocument xmlFile = new XmlDocument();
@@ -784,6 +786,29 @@ namespace DRAVEVIO.PCM.ObjectTypes.FI
             xmlFile.Save(LDFileLocation);
             RE_615Object_OnProgressMessage(this, resourceManager.GetString("Ready_message"), 100);
             return LDFileLocation;
+        }
+
+        // Reports a step of the LD file creation with its percentage to the host's trace.
+        private void RE_615Object_OnProgressMessage(object sender, string message, int progress)
+        {
+            Trace.WriteLine(message + " (" + progress + " %)");
+        }
+
+        // Gives the relay's parameter editing back, as the end of CreateLDToolFile does, when
+        // reading the fault records fails. A failure here is only logged, so that the caller
+        // can still end the session.
+        private void SetParameterAccess(Tiger.ConPackUtilities.CommunicationHelper help, IPCMNavigatorStructureObject iednso)
+        {
+            try
+            {
+                List<PCMParameterDescription> list = new List<PCMParameterDescription>();
+                list.Add(new PCMParameterDescription("LD0.LLN0.SGCB.CnfEdit", 0));
+                help.WriteParameter(iednso, list, 5);
+            }
+            catch (Exception ex)
+            {
+                new PCMToolMessage("Failed to end parameter editing! " + ex.Message, Category.Error);
+            }
         }
         #endregion LD tool
     }
