@@ -67,9 +67,10 @@ namespace DRAVEVIO.PCM.Data
 
         public object ReadParameter(IPCMNavigatorStructureObject nso, string name, int timeout)
         {
-            if (!OnlineValues(nso).ContainsKey(name))
+            object value;
+            if (!OnlineValues(nso).TryGetValue(name, out value))
                 throw new TimeoutException("The IED did not answer for " + name + " within " + timeout + " s.");
-            return OnlineValues(nso)[name];
+            return value;
         }
 
         public void WriteParameter(IPCMNavigatorStructureObject nso, string name, object value, int timeout)

@@ -70,7 +70,7 @@ namespace Tests
             for (int group = 1; group <= 6; group++)
                 for (int k = 0; k < 5; k++)
                     Assert.Equal((group * 10 + k + 1).ToString(), file.SelectSingleNode("//SettingGroup[@Name='Setting group " + group + "']/" + groupElements[k]).InnerText);
-            XmlNodeList records = Records(LDFile);
+            XmlNodeList records = file.SelectNodes("/RED615Tool/FaultRecords/FaultRecord");
             Assert.Equal(2, records.Count);
             string[] currents = { "MaxDiffCurrent", "MaxBiasCurrent", "DiffCurrent", "BiasCurrent" };
             foreach (XmlNode record in records)
