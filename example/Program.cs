@@ -1,6 +1,7 @@
 // Plays the host's part: sets up the stand-in kernel and services with a project holding
 // IEDs, creates the TigerObject and runs each of its jobs once.
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using DRAVEVIO.PCM.Data;
@@ -58,11 +59,16 @@ namespace Example
             }
             relays.OnlineValues(ied1)["LD0.FLTMSTA1.OpCnt.stVal"] = 2;
             relays.OnlineValues(ied1)["LD0.FLTMSTA1.SelRow.maxVal"] = 32;
-            relays.OnlineValues(ied1)["LD0.FLTMSTA1.OpCnt.t"] = "14.12.2026 10.3045.123";
             string[] currents = { "MxDifAClc", "MxRstAClc", "DifAmps", "RstAmps" };
-            for (int i = 0; i < 12; i++)
+            for (int row = 1; row <= 2; row++)
             {
-                relays.OnlineValues(ied1)["LD0.FLTMSTA1." + currents[i % 4] + "ABC"[i / 4] + ".mag.f"] = (0.5 + i / 10.0).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                Dictionary<string, object> record = new Dictionary<string, object>();
+                record["LD0.FLTMSTA1.OpCnt.t"] = "14.12.2026 1" + row + ".3045.123";
+                for (int i = 0; i < 12; i++)
+                {
+                    record["LD0.FLTMSTA1." + currents[i % 4] + "ABC"[i / 4] + ".mag.f"] = (row * 0.5 + i / 10.0).ToString(System.Globalization.CultureInfo.InvariantCulture);
+                }
+                relays.FaultRecords(ied1).Add(record);
             }
 
             Console.WriteLine("== Project open");

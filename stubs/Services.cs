@@ -54,15 +54,25 @@ namespace DRAVEVIO.PCM.Data
     }
 
     // The relays as the communication service reaches them: each IED's online values by
-    // parameter name.
+    // parameter name, and its stored fault records by row (row 1 first), each a set of values
+    // under the FLTMSTA1 names. Writing a row number n to LD0.FLTMSTA1.SelRow.Oper.ctlVal makes
+    // row n's values the ones that reads of those names return; a row it doesn't keep changes
+    // nothing.
     public class RelayCommunicationService : IPCMCommunicationService
     {
         private readonly Dictionary<string, Dictionary<string, object>> values = new Dictionary<string, Dictionary<string, object>>();
+        private readonly Dictionary<string, List<Dictionary<string, object>>> records = new Dictionary<string, List<Dictionary<string, object>>>();
 
         public Dictionary<string, object> OnlineValues(IPCMNavigatorStructureObject nso)
         {
             if (!values.ContainsKey(nso.GuidValue)) values[nso.GuidValue] = new Dictionary<string, object>();
             return values[nso.GuidValue];
+        }
+
+        public List<Dictionary<string, object>> FaultRecords(IPCMNavigatorStructureObject nso)
+        {
+            if (!records.ContainsKey(nso.GuidValue)) records[nso.GuidValue] = new List<Dictionary<string, object>>();
+            return records[nso.GuidValue];
         }
 
         public object ReadParameter(IPCMNavigatorStructureObject nso, string name, int timeout)
@@ -76,6 +86,9 @@ namespace DRAVEVIO.PCM.Data
         public void WriteParameter(IPCMNavigatorStructureObject nso, string name, object value, int timeout)
         {
             OnlineValues(nso)[name] = value;
+            int row;
+            if (name == "LD0.FLTMSTA1.SelRow.Oper.ctlVal" && int.TryParse(Convert.ToString(value), out row) && row >= 1 && row <= FaultRecords(nso).Count)
+                foreach (KeyValuePair<string, object> recordValue in FaultRecords(nso)[row - 1]) OnlineValues(nso)[recordValue.Key] = recordValue.Value;
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Xml;
 using DRAVEVIO.PCM.Data;
@@ -38,16 +39,22 @@ namespace Tests
             return ied;
         }
 
-        // A relay keeping its records behind FLTMSTA1: current n (1 to 12) is "n.23456".
+        // A relay keeping maxRow records behind FLTMSTA1: in row r, the time is time with r
+        // for {0}, and current n (1 to 12) is r, ".", n in two digits, then "456".
         private NavigatorStructureObject IedWithRecords(int count, int maxRow, string time)
         {
             NavigatorStructureObject ied = Ied("NBCBNAAAAAAAAAAAAB");
             project.Relays.OnlineValues(ied)["LD0.FLTMSTA1.OpCnt.stVal"] = count;
             project.Relays.OnlineValues(ied)["LD0.FLTMSTA1.SelRow.maxVal"] = maxRow;
-            project.Relays.OnlineValues(ied)["LD0.FLTMSTA1.OpCnt.t"] = time;
             string[] names = { "MxDifAClc", "MxRstAClc", "DifAmps", "RstAmps" };
-            for (int n = 1; n <= 12; n++)
-                project.Relays.OnlineValues(ied)["LD0.FLTMSTA1." + names[(n - 1) % 4] + "ABC"[(n - 1) / 4] + ".mag.f"] = n + ".23456";
+            for (int row = 1; row <= maxRow; row++)
+            {
+                Dictionary<string, object> record = new Dictionary<string, object>();
+                record["LD0.FLTMSTA1.OpCnt.t"] = string.Format(time, row);
+                for (int n = 1; n <= 12; n++)
+                    record["LD0.FLTMSTA1." + names[(n - 1) % 4] + "ABC"[(n - 1) / 4] + ".mag.f"] = row + "." + n.ToString("00") + "456";
+                project.Relays.FaultRecords(ied).Add(record);
+            }
             return ied;
         }
 
@@ -61,7 +68,7 @@ namespace Tests
         [Fact]
         public void FillsTheTemplateFromTheSettingsAndTheRelaysRecords()
         {
-            NavigatorStructureObject ied = IedWithRecords(2, 32, "14.12.2026 10.3045.123");
+            NavigatorStructureObject ied = IedWithRecords(2, 32, "{0:00}.12.2026 10.3045.123");
 
             Assert.Equal(LDFile, project.Tiger.CreateLDToolFile(template, ied));
 
@@ -73,11 +80,11 @@ namespace Tests
             XmlNodeList records = file.SelectNodes("/RED615Tool/FaultRecords/FaultRecord");
             Assert.Equal(2, records.Count);
             string[] currents = { "MaxDiffCurrent", "MaxBiasCurrent", "DiffCurrent", "BiasCurrent" };
-            foreach (XmlNode record in records)
+            for (int row = 1; row <= 2; row++)
             {
-                Assert.Equal("2026-12-14T10-30:45", record["Time"].InnerText);
+                Assert.Equal("2026-12-0" + row + "T10-30:45", records[row - 1]["Time"].InnerText);
                 for (int n = 1; n <= 12; n++)
-                    Assert.Equal(n + "23.456", record[phases[(n - 1) / 4]][currents[(n - 1) % 4]].InnerText);
+                    Assert.Equal(row + n.ToString("00") + ".456", records[row - 1][phases[(n - 1) / 4]][currents[(n - 1) % 4]].InnerText);
             }
             Assert.Equal(1, Convert.ToInt32(project.Relays.OnlineValues(ied)["LD0.LLN0.SGCB.EditSG"]));
             Assert.Equal(1, Convert.ToInt32(project.Relays.OnlineValues(ied)["LD0.FLTMSTA1.SelRow.Oper.ctlVal"]));
