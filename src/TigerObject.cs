@@ -388,11 +388,13 @@ namespace DRAVEVIO.PCM.ObjectTypes.FI
             }
             catch (Exception ex)
             {
-                // If the count cannot be read, the method rethrows instead of returning null, and
-                // the session stays open. "throw ex" resets the stack trace, so the text logged
+                // If the count cannot be read, the method ends the session and rethrows instead of
+                // returning null. "throw ex" resets the stack trace, so the text logged
                 // just before is where the full trace is kept.
                 PCMToolMessage pcmMessage = new PCMToolMessage("Failed to get number of fault records! " + ex.Message + " " + ex.StackTrace, Category.Error);
 
+                help.EndSession();
+                help = null;
                 throw ex;
             }
 
