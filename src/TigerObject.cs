@@ -364,7 +364,6 @@ namespace DRAVEVIO.PCM.ObjectTypes.FI
                 {
                     parameters = new List<string>();
                     parameters.Add("LD0.FLTMSTA1.OpCnt.stVal");
-                    values = null;
                     parameters.Add("LD0.FLTMSTA1.SelRow.maxVal");
                     values = help.ReadParameter(iednso, parameters, 5);
                     faultRecordCount = Convert.ToInt32(values[0].Value);
@@ -411,13 +410,12 @@ namespace DRAVEVIO.PCM.ObjectTypes.FI
                 // The parameters list built here is not used by the write that follows.
                 parameters = new List<string>();
                 parameters.Add("LD0.LLN0.SGCB.EditSG");
-                bool success;
                 // EditSG is set to 1 before any row is selected. At the end of the method, CnfEdit
                 // is written to 0.
                 desc = new PCMParameterDescription("LD0.LLN0.SGCB.EditSG", 1);
                 list = new List<PCMParameterDescription>();
                 list.Add(desc);
-                success = help.WriteParameter(iednso, list, 5);
+                help.WriteParameter(iednso, list, 5);
                 list.Clear();
             }
             catch (Exception ex)
@@ -511,8 +509,7 @@ namespace DRAVEVIO.PCM.ObjectTypes.FI
                         desc = new PCMParameterDescription("LD0.FLTMSTA" + 1 + ".SelRow.Oper.ctlVal", counter.ToString());
                         list = new List<PCMParameterDescription>();
                         list.Add(desc);
-                        bool success;
-                        success = help.WriteParameter(iednso, list, 5);
+                        help.WriteParameter(iednso, list, 5);
                         list.Clear();
                     }
                 }
@@ -759,12 +756,11 @@ namespace DRAVEVIO.PCM.ObjectTypes.FI
                 desc = new PCMParameterDescription("LD0.FLTMSTA1.SelRow.Oper.ctlVal", 1);
                 list = new List<PCMParameterDescription>();
                 list.Add(desc);
-                bool success;
-                success = help.WriteParameter(iednso, list, 5);
+                help.WriteParameter(iednso, list, 5);
                 list.Clear();
                 desc = new PCMParameterDescription("LD0.LLN0.SGCB.CnfEdit", 0);
                 list.Add(desc);
-                success = help.WriteParameter(iednso, list, 5);
+                help.WriteParameter(iednso, list, 5);
                 list.Clear();
             }
             catch (Exception ex)

@@ -36,13 +36,12 @@ namespace DRAVEVIO.PCM.ObjectTypes.FI.Tiger.ConPackUtilities
         /// <summary>
         /// Writes the given values, in their order.
         /// </summary>
-        public bool WriteParameter(IPCMNavigatorStructureObject nso, List<PCMParameterDescription> values, int timeout)
+        public void WriteParameter(IPCMNavigatorStructureObject nso, List<PCMParameterDescription> values, int timeout)
         {
             foreach (PCMParameterDescription value in values)
             {
                 service.WriteParameter(nso, value.Name, value.Value, timeout);
             }
-            return true;
         }
 
         /// <summary>
